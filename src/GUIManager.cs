@@ -43,7 +43,7 @@ public class GUIManager : MonoBehaviour {
 		}
 		audioSource.PlayOneShot(giftSFx);
 		energyManager.MinusPoint(0.05f);
-		chrModel.GetComponent<AvatarManager>().PlayClip("TakeOutItem_00",0);
+		chrModel.GetComponent<AvatarManager>().PlayClip("TakeOutItem_00",1);
 	}
 
 	public void ChangeTexture(){
