@@ -58,10 +58,10 @@ public static class Program {
 		Time.time += FrameTime;
 	}
 
-	static GameObject Find(string name) => GameObject.scene.Find(g => g.name == name) ?? throw new Exception("no object " + name);
+	static GameObject Find(string name, bool make = false) => GameObject.scene.Find(g => g.name == name) ?? (make ? new GameObject(name) : throw new Exception("no object " + name));
 
 	// Adds a component to the named object, making the object first where there is none.
-	static T Add<T>(string name) where T : Component, new() => (GameObject.scene.Find(g => g.name == name) ?? new GameObject(name)).AddComponent<T>();
+	static T Add<T>(string name) where T : Component, new() => Find(name, true).AddComponent<T>();
 
 	static T Asset<T>(string name) where T : UnityEngine.Object, new() => new T { name = name };
 
