@@ -4,6 +4,7 @@ public class ScoreManager : MonoBehaviour {
 	public float score;
 	public UILabel scoreLabel;
 	public CoinManager coinManager;
+	private float lastScore;
 	
 	// Use this for initialization
 	void Start () {
@@ -22,18 +23,18 @@ public class ScoreManager : MonoBehaviour {
 	
 	public void MinusScore(float val){
 		if(score>0){
-			score -= val;
+			score = Mathf.Max(score - val, 0);
 			UpdateCoin();
 		}
 	}
 
 	/// <summary>
-	/// Adds the whole running score, not the change. Two AddScore(10) calls add 10 and then 20
-	/// coins.
+	/// Adds the change in score since the last update, so two AddScore(10) calls add 10 coins each.
 	/// </summary>
 	public void UpdateCoin(){
 
-		coinManager.AddCoin(score);
+		coinManager.AddCoin(score - lastScore);
+		lastScore = score;
 	}
 
 }

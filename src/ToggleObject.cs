@@ -9,8 +9,7 @@ public class ToggleObject : MonoBehaviour {
 
 
 	/// <summary>
-	/// Starts false whatever the object's state or saved value, so the first click always activates
-	/// it and writes "true".
+	/// Taken from the object's state at each click, so one click hides a shown object.
 	/// </summary>
 	private bool isActive;
 
@@ -27,6 +26,7 @@ public class ToggleObject : MonoBehaviour {
 
 	void OnClick(){
 		Debug.Log("ToggleObject");
+		isActive = gameObject.activeSelf;
 		if(isActive){
 			PlayerPrefs.SetString(objectType,"false");
 			gameObject.SetActive(false);

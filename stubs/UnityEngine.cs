@@ -187,6 +187,7 @@ namespace UnityEngine {
 	public static class Mathf {
 		public static float Repeat(float t, float length) => t - MathF.Floor(t / length) * length;
 		public static float Abs(float f) => Math.Abs(f);
+		public static float Max(float a, float b) => Math.Max(a, b);
 	}
 
 	// Values kept in a text file, read at launch and written by Save().

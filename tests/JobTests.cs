@@ -83,11 +83,11 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void TheScoreLabelFollowsTheScoreAndCoinsGrowByTheRunningScore() {
+	public void TheScoreLabelFollowsTheScoreAndCoinsFollowEachChange() {
 		var s = Statuses("call score AddScore 10", "call score AddScore 10", "call score MinusScore 5");
 		Assert.Contains("coins 110 label 100 | score 10 ", s[0]);
-		Assert.Contains("coins 130 label 100 | score 20 ", s[1]);
-		Assert.Contains("coins 145 label 100 | score 15 ", s[2]);
+		Assert.Contains("coins 120 label 100 | score 20 ", s[1]);
+		Assert.Contains("coins 115 label 100 | score 15 ", s[2]);
 	}
 
 	[Fact]
@@ -118,7 +118,9 @@ public class JobTests : IDisposable {
 		var s = Statuses("wait 0", "click bellButton");
 		Assert.Contains("bell off", s[0]);
 		Assert.Contains("bell on", s[1]);
-		Assert.Contains("bell on", Statuses("wait 0")[0]);
+		s = Statuses("wait 0", "click bellButton");
+		Assert.Contains("bell on", s[0]);
+		Assert.Contains("bell off", s[1]);
 	}
 
 	[Fact]
