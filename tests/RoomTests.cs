@@ -1,4 +1,4 @@
-// Drives the example with the lines a user types: one test a job, then the rules those jobs rest on.
+// Drives the example with the lines a user types: one test for each thing the player can do, then the rules those rest on.
 // One class, since the engine stand-in's state is static: its tests run one after another.
 using System;
 using System.IO;
@@ -6,11 +6,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class JobTests : IDisposable {
+public class RoomTests : IDisposable {
 	const string Item = @"hand (ball|bear)\(Clone\) \1";
 	readonly string prefs = Path.GetTempFileName();
 
-	public JobTests() => PlayerPrefs.path = prefs;
+	public RoomTests() => PlayerPrefs.path = prefs;
 
 	public void Dispose() => File.Delete(prefs);
 
